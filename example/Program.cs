@@ -42,7 +42,8 @@ public static class Program
 	/// <summary>A button's OnClick as the scene wires it: the method on the active component of that type.</summary>
 	static void Click(string typeAndMethod)
 	{
-		string typeName = typeAndMethod.Split('.')[0], methodName = typeAndMethod.Split('.')[1];
+		var names = typeAndMethod.Split('.');
+		string typeName = names[0], methodName = names[1];
 		var target = Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).FirstOrDefault(c => c.GetType().Name == typeName);
 		var method = target?.GetType().GetMethod(methodName, Type.EmptyTypes);
 		if (method == null) Console.WriteLine("nothing to click: " + typeAndMethod);

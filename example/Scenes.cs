@@ -46,7 +46,7 @@ public static class Scenes
 		return made;
 	}
 
-	/// <summary>A draggable item's parts: a collider, and a sprite to show.</summary>
+	/// <summary>A draggable item's parts: a collider to press, and a renderer.</summary>
 	static GameObject Item(string name, float x, float y, GameObject parent = null, params Type[] components)
 	{
 		return Make(name, x, y, parent, new[] { typeof(BoxCollider), typeof(MeshRenderer) }.Concat(components).ToArray());

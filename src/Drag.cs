@@ -188,8 +188,8 @@ public class Drag : MonoBehaviour {
 							// Removing this component is what keeps the object in place. Destroy
 							// takes effect at the end of the frame, so OnMouseUp never runs for
 							// this drag and the snap back to the start position is skipped. It
-							// also stops any further dragging, and ActionUpEvent is not raised for
-							// a drag that ends in a drop.
+							// also stops any further dragging; OnDestroy shows the cursor and
+							// raises ActionUpEvent instead.
 							Destroy (GameObject.Find("sugar").GetComponent<Drag>());
 							GameObject.Find("cakeobject").GetComponent<cakemixing>().sugarcall ();
 						}
@@ -806,5 +806,18 @@ public class Drag : MonoBehaviour {
 			
 		}
 		
+	}
+	/// <summary>
+	/// A drop destroys this component while the button is still held, so OnMouseUp never runs for
+	/// that drag. Ends it here instead: shows the cursor and raises ActionUpEvent.
+	/// </summary>
+	void OnDestroy() {
+		if(Cursor.visible){
+			return;
+		}
+		Cursor.visible = true;
+		if(ActionUpEvent != null){
+			ActionUpEvent();
+		}
 	}
 	}

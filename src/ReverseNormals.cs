@@ -28,6 +28,8 @@ public class ReverseNormals : MonoBehaviour{
 				mesh.SetTriangles(triangles, m);
 			}
 		}
-		this.GetComponent<MeshCollider>().sharedMesh = filter.mesh;
+		MeshCollider meshCollider = this.GetComponent<MeshCollider>();
+		if (meshCollider != null)
+			meshCollider.sharedMesh = filter.mesh;
 	}
 }

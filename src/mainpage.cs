@@ -14,7 +14,7 @@ public class mainpage : MonoBehaviour {
 		PlayerPrefs.SetInt ("load",0);
 		gameObject.transform.GetChild (1).gameObject.SetActive (false);
 
-		if (GameObject.Find ("bgsound").GetComponent<AudioSource> ().isPlaying) 
+		if (!GameObject.Find ("bgsound").GetComponent<AudioSource> ().isPlaying) 
 		{
 			GameObject.Find ("bgsound").GetComponent<AudioSource> ().Play ();
 		}

@@ -67,7 +67,7 @@ namespace UnityEngine
 		public static void Hold(KeyCode key) { heldKey = key; }
 
 		/// <summary>One frame: Awake and Start where due, the pointer's messages, Update, the coroutines, then what
-		/// Destroy and LoadLevel asked for.</summary>
+		/// Destroy (with OnDestroy) and LoadLevel asked for.</summary>
 		public static void Frame()
 		{
 			var behaviours = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
@@ -150,6 +150,7 @@ namespace UnityEngine
 				{
 					c.destroyed = true;
 					c.gameObject.components.Remove(c);
+					Destroyed(c);
 				}
 			}
 			doomed.Clear();
@@ -157,11 +158,21 @@ namespace UnityEngine
 			if (pendingLevel != null) Load(pendingLevel);
 		}
 
+		/// <summary>OnDestroy, for a script that has woken.</summary>
+		static void Destroyed(Component c)
+		{
+			if (c is MonoBehaviour b && b.awoken) b.Call("OnDestroy");
+		}
+
 		static void Remove(GameObject g)
 		{
 			if (g.destroyed) return;
 			g.destroyed = true;
-			foreach (var c in g.components) c.destroyed = true;
+			foreach (var c in g.components)
+			{
+				c.destroyed = true;
+				Destroyed(c);
+			}
 			foreach (var child in g.transform.children.ToList()) Remove(child.gameObject);
 			g.transform.parent = null;
 			objects.Remove(g);

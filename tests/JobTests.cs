@@ -58,6 +58,7 @@ public class JobTests
 		Start("mainpage");
 		Assert.DoesNotContain("ad:", Play("click mainpage.playbutton", "wait 0.9"));
 		Assert.True(GameObject.Find("pwr").GetComponent<ParticleSystem>().isPlaying);
+		Assert.True(GameObject.Find("bgsound").GetComponent<AudioSource>().isPlaying);
 		Assert.Null(GameObject.Find("loadingpage"));
 		Assert.Contains("ad: interstitial", Play("wait 0.2"));
 		Assert.NotNull(GameObject.Find("loadingpage"));
@@ -88,8 +89,14 @@ public class JobTests
 	public void TheCakeBatterIsMixedStepByStepThenTheOvenLoads()
 	{
 		Start("cakescene");
-		Assert.Contains("ad: banner at the top centre", Play("wait 4", "drag sugar 0.5 -1"));
+		Assert.Contains("ad: banner at the top centre", Play("wait 4"));
+		int ups = 0;
+		GameObject.Find("sugar").GetComponent<Drag>().ActionUpEvent += () => ups++;
+		Play("drag sugar 0.5 -1");
 		At(0.92f, -1.5f, "sugar");
+		// The drop ended the drag without a release reaching the destroyed Drag.
+		Assert.True(Cursor.visible);
+		Assert.Equal(1, ups);
 		Play("wait 5.5");
 		// The fade's block ran once: the flag is down, the layer stopped just past 1 and the flour's
 		// approach ended, so its drag coroutine made it draggable.
@@ -228,8 +235,10 @@ public class JobTests
 		Assert.Contains("scene selectionscene", Play("wait 0.1", "key Escape"));
 	}
 
-	[Fact]
-	public void ReverseNormalsTurnsTheMeshInsideOut()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void ReverseNormalsTurnsTheMeshInsideOut(bool meshCollider)
 	{
 		Engine.Scene("empty", () => { });
 		Engine.Load("empty");
@@ -237,13 +246,13 @@ public class JobTests
 		mesh.SetTriangles(new[] { 0, 1, 2 }, 0);
 		mesh.SetTriangles(new[] { 0, 2, 3, 1, 2, 3 }, 1);
 		var inside = new GameObject("inside");
-		inside.AddComponent<MeshCollider>();
+		if (meshCollider) inside.AddComponent<MeshCollider>();
 		inside.AddComponent<ReverseNormals>();
 		inside.GetComponent<MeshFilter>().mesh = mesh;
 		Engine.Frame();
 		Assert.Equal(new[] { new Vector3(0f, 0f, -1f), new Vector3(-1f, 0f, 0f), new Vector3(0f, -1f, 0f), new Vector3(0f, 0f, -1f) }, mesh.normals);
 		Assert.Equal(new[] { 1, 0, 2 }, mesh.GetTriangles(0));
 		Assert.Equal(new[] { 2, 0, 3, 2, 1, 3 }, mesh.GetTriangles(1));
-		Assert.Same(mesh, inside.GetComponent<MeshCollider>().sharedMesh);
+		Assert.Same(meshCollider ? mesh : null, inside.GetComponent<MeshCollider>()?.sharedMesh);
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class loading : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
-		GameObject.Find ("bar").GetComponent<UnityEngine.UI.Image> ().fillAmount = (float)0;
+		GameObject.Find ("bar").GetComponent<UnityEngine.UI.Image> ().fillAmount = 0f;
 		PlayerPrefs.SetInt ("load", 0);
 		if (GameManager.Instance.b_load_scen) {
 			Debug.Log("afedsf");

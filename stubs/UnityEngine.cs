@@ -101,7 +101,6 @@ namespace UnityEngine
 		public string name => gameObject.name;
 		public string tag => gameObject.tag;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 	}
 
 	/// <summary>Position, scale and rotation; the world position is composed from the parent's position and scale.</summary>

@@ -225,7 +225,7 @@ public class burgerscript : MonoBehaviour {
 		GameObject.Find ("fr_egg").GetComponent<MeshRenderer>().enabled = true;
 
 		yield return new WaitForSeconds (1.2f);
-		// Called 3.6 s after the e_pale move starts (0.2 + 1.5 + 1.2 + 0.7 s of earlier waits).
+		// Called 2.7 s after the e_pale move starts (1.5 + 1.2 s of waits).
 		iTween.ScaleTo (olyr, iTween.Hash ("scale", new Vector3 (0.6f, 0.6f, 1f), "time", 2f));
 
 		GameObject.Find ("fire").GetComponent<MeshRenderer>().enabled = false;
